@@ -1,0 +1,6 @@
+namespace F4TS.activecomponent.segments
+{
+    public class Segments
+    {
+    }
+}
