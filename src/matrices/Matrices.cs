@@ -20,7 +20,7 @@ namespace F4TS.activecomponent.matrices
         /// </summary>
         public bool writeSetupCommand(string comPort, List<string> ListOfMatrice)
         {
-            SortedList<string, MatriceSetup> SLl = new SortedList<string, MatriceSetup>();
+            SortedList<string, MatriceSetup> matriceSetups = new SortedList<string, MatriceSetup>();
             MatriceSetup matriceSetup;
             foreach (string MatriceName in ListOfMatrice)
             {
@@ -29,15 +29,15 @@ namespace F4TS.activecomponent.matrices
                     matriceSetup = new MatriceSetup(m.Value.Cols, m.Value.Rows, m.Value.Start);
                     // Throws if two configured matrices share a name, since the key is the matrix
                     // name.
-                    SLl.Add(m.Value.Name, matriceSetup);
+                    matriceSetups.Add(m.Value.Name, matriceSetup);
                 }
             }
             // Nothing is sent when no name matched, and the result is still true.
-            if (SLl.Count > 0)
+            if (matriceSetups.Count > 0)
             {
                 // Serializes to {"setup_matrix":{"name":{"cols":..,"rows":..,"pinStart":..}}};
                 // property names must stay lowercase to match this format.
-                string commandObject = "{\"setup_matrix\":" + JsonConvert.SerializeObject(SLl) + "}";
+                string commandObject = "{\"setup_matrix\":" + JsonConvert.SerializeObject(matriceSetups) + "}";
                 if (MainForm.serial.serialWriteData(comPort, "setup_matrix", commandObject) == false) return false;
             }
             return true;
